@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace AI
+{
+    /// <summary>
+    /// Marks an animal.
+    /// </summary>
+    public class SmartAI : MonoBehaviour
+    {
+    }
+}

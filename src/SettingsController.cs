@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SettingsController : SingletonMonoBehaviour<SettingsController>
+{
+    public Camera FPCamera;
+}
