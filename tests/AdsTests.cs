@@ -78,7 +78,13 @@ public class AdsTests : SceneTest
         CraftManager.instance.StartCraft();
         DemoScene.player.transform.position = new Vector3(7, 0, 7);
 
-        for (int id = 0; id <= 6; id++) button.ShowRewarded(id);
+        for (int id = 0; id <= 6; id++)
+        {
+            button.ShowRewarded(id);
+            if ((RewardType)id != RewardType.HEAL_UP) continue;
+            Assert.Equal(100, PlayerStats.instance.health);
+            PlayerStats.instance.health = 10;
+        }
 
         Assert.Equal(new[] { RewardType.ADD_GOLD, RewardType.HEAL_UP, RewardType.SKIP_CRAFT, RewardType.ADD_RESOURCES, RewardType.PLAYER_RESPAWN, RewardType.PET_FOX }, received);
         Assert.Equal(5, PlayerPrefs.GetInt(Wallet.GOLD_KEY));
