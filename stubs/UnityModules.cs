@@ -106,17 +106,22 @@ namespace UnityEngine
     {
         public float fieldOfView = 60;
 
-        private Vector3 Half => new Vector3(MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2) * Screen.width / Screen.height, MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2), 1);
+        private Vector3 Half
+        {
+            get { float tan = MathF.Tan(fieldOfView * Mathf.Deg2Rad / 2); return new Vector3(tan * Screen.width / Screen.height, tan, 1); }
+        }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            return new Vector3((p.x / (p.z * Half.x) + 1) * Screen.width / 2, (p.y / (p.z * Half.y) + 1) * Screen.height / 2, p.z);
+            Vector3 half = Half;
+            return new Vector3((p.x / (p.z * half.x) + 1) * Screen.width / 2, (p.y / (p.z * half.y) + 1) * Screen.height / 2, p.z);
         }
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            var d = new Vector3((2 * position.x / Screen.width - 1) * Half.x, (2 * position.y / Screen.height - 1) * Half.y, 1);
+            Vector3 half = Half;
+            var d = new Vector3((2 * position.x / Screen.width - 1) * half.x, (2 * position.y / Screen.height - 1) * half.y, 1);
             return new Ray(transform.position, transform.rotation * d);
         }
     }
