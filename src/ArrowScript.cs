@@ -108,10 +108,10 @@ public class ArrowScript : MonoBehaviour
             // Moves along the arrow's up axis with a constant downward drift and no acceleration.
             newPos = selfTrans.position + (selfTrans.up * launchForce + Vector3.down * gravForce) * Time.deltaTime;
             speed = Vector3.Distance(newPos,selfTrans.position);
-            ray = new Ray(selfTrans.position, selfTrans.up);
+            ray = new Ray(selfTrans.position, newPos - selfTrans.position);
 
-            // Casts ahead along the flight (the model's up axis) by this frame's travel distance,
-            // ignoring triggers and anything under the player's root object.
+            // Casts along this frame's travel, from the position to the new one, ignoring triggers
+            // and anything under the player's root object.
             if (Physics.Raycast(ray, out hit, speed,-1,QueryTriggerInteraction.Ignore) && hit.transform.root != GameObject.FindGameObjectWithTag("Player").transform.root)
             {
                 enabled = false;

@@ -28,7 +28,8 @@ public class Trap : MonoBehaviour
     private void OnTriggerEnter(Collider _collider)
     {
         // Also searches parents, so hits on child colliders still count.
-        var obj = _collider.GetComponent<EnvironmentObject>() ?? _collider.GetComponentInParent<EnvironmentObject>();
+        var obj = _collider.GetComponent<EnvironmentObject>();
+        if (obj == null) obj = _collider.GetComponentInParent<EnvironmentObject>();
         if (obj == null)
         {
             return;

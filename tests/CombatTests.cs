@@ -56,6 +56,18 @@ public class CombatTests : SceneTest
     }
 
     [Fact]
+    public void FreeArrow_StopsAtAThinFloorItGlidesDownTo()
+    {
+        Box("Floor", new Vector3(0, 1.425f, 2), new Vector3(4, 0.01f, 4));
+        Host.Frame();
+
+        DemoScene.arrow.GetComponent<ArrowScript>().LaunchTo();
+        DemoScene.Play(1);
+
+        Assert.True(DemoScene.arrow.transform.position.y > 1.43f);
+    }
+
+    [Fact]
     public void BodyPartDamage_IsScaledByThePartOfTheCollider()
     {
         Wolf.GetDamage(10, DamageType.Animal, null, Vector3.zero, DemoScene.animalHead.GetComponent<Collider>());
