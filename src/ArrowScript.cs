@@ -40,7 +40,7 @@ public class ArrowScript : MonoBehaviour
         if (!animal) eo = null;
 
         // Takes one arrow from the inventory for every shot.
-        InventoryDB.inventoryDB.AddItem(22, -1, true);
+        InventoryDB.inventoryDB.AddItem((int)AllItems.MakeshiftWoodenArrows, -1, true);
 
         this.eo = eo;
         if (eo) targetTrans = eo.transform;
