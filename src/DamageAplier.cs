@@ -52,13 +52,13 @@ public class DamageAplier : EnvironmentObject
     {
         string[] names = System.Enum.GetNames(typeof(HumanoidParts));
 
-        var var = System.Enum.GetValues(typeof(HumanoidParts)).Cast<HumanoidParts>().ToArray();
+        var parts = System.Enum.GetValues(typeof(HumanoidParts)).Cast<HumanoidParts>().ToArray();
         damageColliders = new DamageGetter[names.Length];
-        Debug.Log(var.Length);
+        Debug.Log(parts.Length);
         Debug.Log(damageColliders.Length);
         for(int i = 0;i < damageColliders.Length;i++)
         {
-            damageColliders[i] = new DamageGetter(var[i]);
+            damageColliders[i] = new DamageGetter(parts[i]);
         }
     }
 

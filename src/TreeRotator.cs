@@ -58,14 +58,14 @@ public class TreeRotator : MonoBehaviour {
     {
         _tree.Clear();
         _tree.AddRange(GameObject.FindGameObjectsWithTag("Tree"));
-        float sceleton;
+        float y;
         foreach (var tr in _tree)
         {
             Transform _transform = tr.transform;
-            sceleton = _transform.transform.position.y;
+            y = _transform.position.y;
             // Lowers every tree by 5 units each time it runs.
-            sceleton -= 5;
-            _transform.position = new Vector3(_transform.position.x, sceleton, _transform.position.z);
+            y -= 5;
+            _transform.position = new Vector3(_transform.position.x, y, _transform.position.z);
         }
     }
 }
